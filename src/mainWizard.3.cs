@@ -649,5 +649,118 @@ namespace WinAVR_Wizard
                 return outputSolutionFile;
             }
         }        
+
+        private String GenerateProjectAWS()
+        {
+            if (radiobuttonProjectIDE4.Checked)     // Atmel AVR Studio 4 workspace
+            {
+                String outputWorkspaceFile = "<!--\r\n\r\n" + GenerateHeader(textboxProjectName.Text + ".aws") +
+                    "-->\r\n\r\n<AVRWorkspace>\r\n\t<IOSettings>\r\n\t\t<CurrentRegisters/>\r\n\t</IOSettings>\r\n\t<part name=\"" +
+                    comboboxDeviceName.Text.ToUpper() + "\"/>\r\n\t<Files>\r\n\t\t<File00000 Name=\"" + textboxProjectName.Text +
+                    ".c\" Position=\"0 0 0 0\" LineCol=\"1 1\" State=\"Maximized\"/>\r\n\t</Files>\r\n</AVRWorkspace>\r\n";
+                return outputWorkspaceFile;
+            }
+            else    // Atmel Studio 5 project; the GUID is the one the .avrsln names
+            {
+                String outputProjectFile = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<!--\r\n\r\n" + GenerateHeader(textboxProjectName.Text + ".avrgccproj") +
+                    "-->\r\n<Project DefaultTargets=\"Build\" ToolsVersion=\"4.0\" xmlns=\"http://schemas.microsoft.com/developer/msbuild/2003\">" +
+                    "\r\n  <PropertyGroup>\r\n    <SchemaVersion>2.0</SchemaVersion>\r\n    <ProjectVersion>5.0</ProjectVersion>" +
+                    "\r\n    <ProjectGuid>{7C841CBB-1E9A-4451-B6BC-DFB8E6BF921F}</ProjectGuid>\r\n    <avrdevice>" + comboboxDeviceName.Text +
+                    "</avrdevice>\r\n    <OutputType>Executable</OutputType>\r\n    <Language>C</Language>\r\n    <OutputFileName>" + textboxProjectName.Text +
+                    "</OutputFileName>\r\n    <OutputFileExtension>.elf</OutputFileExtension>\r\n    <AssemblyName>" + textboxProjectName.Text +
+                    "</AssemblyName>\r\n    <Name>" + textboxProjectName.Text + "</Name>\r\n    <RootNamespace>" + textboxProjectName.Text +
+                    "</RootNamespace>\r\n  </PropertyGroup>\r\n  <PropertyGroup Condition=\" '$(Configuration)|$(Platform)' == 'default|AVR' \">" +
+                    "\r\n    <OutputPath>default\\</OutputPath>\r\n  </PropertyGroup>\r\n  <ItemGroup>\r\n    <Compile Include=\"" + textboxProjectName.Text +
+                    ".c\" />\r\n    <Compile Include=\"init.c\" />\r\n    <Compile Include=\"includes.h\" />\r\n    <Compile Include=\"init.h\" />";
+                // The same files as the AVR Studio 4 project lists for the LCDs.
+                outputProjectFile += ((checkboxCLCDEnabled.Checked == true) || (checkboxGLCDEnabled.Checked == true)) ?
+                    ("\r\n    <Compile Include=\"global.h\" />\r\n    <Compile Include=\"avrlibdefs.h\" />\r\n    <Compile Include=\"avrlibtypes.h\" />") : "";
+                outputProjectFile += (checkboxCLCDEnabled.Checked == true) ?
+                    ("\r\n    <Compile Include=\"lcd.h\" />\r\n    <Compile Include=\"lcdconf.h\" />\r\n    <Compile Include=\"lcd.c\" />") : "";
+                outputProjectFile += (checkboxGLCDEnabled.Checked == true) ?
+                    ("\r\n    <Compile Include=\"font5x7.h\" />\r\n    <Compile Include=\"fontgr.h\" />\r\n    <Compile Include=\"glcd.h\" />" +
+                    "\r\n    <Compile Include=\"ks0108.h\" />\r\n    <Compile Include=\"ks0108conf.h\" />\r\n    <Compile Include=\"glcd.c\" />" +
+                    "\r\n    <Compile Include=\"ks0108.c\" />") : "";
+                outputProjectFile += "\r\n  </ItemGroup>\r\n  <Import Project=\"$(AVRSTUDIO_EXE_PATH)\\Vs\\AvrGCC.targets\" />\r\n</Project>\r\n";
+                return outputProjectFile;
+            }
+        }
+
+        private String GenerateIncludesH()
+        {
+            String outputIncludesH = GenerateHeader("includes.h") + "#ifndef INCLUDES_H\r\n#define INCLUDES_H\r\n\r\n#define F_CPU " +
+                (Convert.ToDouble(textboxFrequency.Text) * 1000000).ToString("0") + "UL\r\n\r\n#include <avr/io.h>\r\n#include <avr/interrupt.h>\r\n#include \"init.h\"\r\n";
+            if (checkboxCLCDEnabled.Checked == true)
+            {
+                // "Port B" gives the letter B; "16x2" gives 16 characters on 2 lines.
+                String port = comboboxCLCDPort.Text.Substring(5);
+                String[] size = comboboxCLCDChars.Text.Split('x');
+                outputIncludesH += "\r\n/* Character LCD (lcdconf.h) */\r\n#define LCD_PORT PORT" + port + "\r\n#define LCD_DDR DDR" + port +
+                    "\r\n#define LCD_LINES " + size[1] + "\r\n#define LCD_LINE_LENGTH " + size[0] + "\r\n#define LCD_TWO_CONTROLLERS " +
+                    ((comboboxCLCDChars.SelectedIndex == 6) ? "1" : "0") + "\r\n#include \"lcd.h\"\r\n";
+            }
+            if (checkboxGLCDEnabled.Checked == true)
+            {
+                String data = radiobuttonGLCDDataA.Checked ? "A" : radiobuttonGLCDDataB.Checked ? "B" : radiobuttonGLCDDataC.Checked ? "C" : "D";
+                String control = radiobuttonGLCDControlA.Checked ? "A" : radiobuttonGLCDControlB.Checked ? "B" : radiobuttonGLCDControlC.Checked ? "C" : "D";
+                outputIncludesH += "\r\n/* Graphic LCD (ks0108conf.h) */\r\n#define GLCD_DATA_PORT PORT" + data + "\r\n#define GLCD_DATA_DDR DDR" + data +
+                    "\r\n#define GLCD_CTRL_PORT PORT" + control + "\r\n#define GLCD_CTRL_DDR DDR" + control + "\r\n#include \"glcd.h\"\r\n";
+            }
+            return outputIncludesH + "\r\n#endif\r\n";
+        }
+
+        private String GenerateInitH()
+        {
+            return GenerateHeader("init.h") + "#ifndef INIT_H\r\n#define INIT_H\r\n\r\nvoid init(void);\r\n\r\n#endif\r\n";
+        }
+
+        private String GenerateInitC()
+        {
+            // The ATmega8 has no port A and no OCR0.
+            bool mega8 = (String.Compare(comboboxDeviceName.Text, "ATmega8") == 0);
+            String outputInitC = GenerateHeader("init.c") + "#include \"includes.h\"\r\n\r\nvoid init(void)\r\n{\r\n\t/* I/O ports */\r\n";
+            if (!mega8)
+                outputInitC += "\tDDRA = 0x" + DDRA.ToString("X2") + ";\r\n\tPORTA = 0x" + PORTA.ToString("X2") + ";\r\n";
+            outputInitC += "\tDDRB = 0x" + DDRB.ToString("X2") + ";\r\n\tPORTB = 0x" + PORTB.ToString("X2") + ";\r\n" +
+                "\tDDRC = 0x" + DDRC.ToString("X2") + ";\r\n\tPORTC = 0x" + PORTC.ToString("X2") + ";\r\n" +
+                "\tDDRD = 0x" + DDRD.ToString("X2") + ";\r\n\tPORTD = 0x" + PORTD.ToString("X2") + ";\r\n\r\n" +
+                "\t/* Timer 0 */\r\n\tTCNT0 = 0x" + TCNT0.ToString("X2") + ";\r\n" + (mega8 ? "" : "\tOCR0 = 0x" + OCR0.ToString("X2") + ";\r\n") +
+                "\tTCCR0 = 0x" + TCCR0.ToString("X2") + ";\r\n\r\n" +
+                "\t/* Timer 1 */\r\n\tTCNT1 = 0x" + TCNT1.ToString("X4") + ";\r\n\tOCR1A = 0x" + OCR1A.ToString("X4") + ";\r\n" +
+                "\tOCR1B = 0x" + OCR1B.ToString("X4") + ";\r\n\tICR1 = 0x" + ICR1.ToString("X4") + ";\r\n" +
+                "\tTCCR1A = 0x" + (TCCR1 & 0xFF).ToString("X2") + ";\r\n\tTCCR1B = 0x" + (TCCR1 >> 8).ToString("X2") + ";\r\n\r\n" +
+                "\t/* Timer 2 */\r\n\tASSR = 0x" + ASSR.ToString("X2") + ";\r\n\tTCNT2 = 0x" + TCNT2.ToString("X2") + ";\r\n" +
+                "\tOCR2 = 0x" + OCR2.ToString("X2") + ";\r\n\tTCCR2 = 0x" + TCCR2.ToString("X2") + ";\r\n\r\n" +
+                "\tTIMSK = 0x" + TIMSK.ToString("X2") + ";\r\n\r\n\t/* Watchdog timer */\r\n\tWDTCR = 0x" + WDTCR.ToString("X2") + ";\r\n\r\n" +
+                "\t/* USART */\r\n\tUBRRH = 0x" + (UBRR >> 8).ToString("X2") + ";\r\n\tUBRRL = 0x" + (UBRR & 0xFF).ToString("X2") + ";\r\n" +
+                "\tUCSRA = 0x" + UCSRA.ToString("X2") + ";\r\n\tUCSRB = 0x" + UCSRB.ToString("X2") + ";\r\n\tUCSRC = 0x" + UCSRC.ToString("X2") + ";\r\n\r\n" +
+                "\t/* SPI */\r\n\tSPSR = 0x" + SPSR.ToString("X2") + ";\r\n\tSPCR = 0x" + SPCR.ToString("X2") + ";\r\n\r\n" +
+                "\t/* ADC */\r\n\tADMUX = 0x" + ADMUX.ToString("X2") + ";\r\n\tSFIOR = 0x" + SFIOR.ToString("X2") + ";\r\n\tADCSRA = 0x" + ADCSRA.ToString("X2") + ";\r\n\r\n" +
+                "\t/* External interrupts */\r\n\tMCUCR = 0x" + MCUCR.ToString("X2") + ";\r\n\tMCUCSR = 0x" + MCUCSR.ToString("X2") + ";\r\n\tGICR = 0x" + GICR.ToString("X2") + ";\r\n\r\n" +
+                "\t/* Analog comparator */\r\n\tACSR = 0x" + ACSR.ToString("X2") + ";\r\n";
+            outputInitC += (checkboxCLCDEnabled.Checked == true) ? "\r\n\tlcdInit();\r\n" : "";
+            outputInitC += (checkboxGLCDEnabled.Checked == true) ? "\r\n\tglcdInit();\r\n" : "";
+            return outputInitC + "}\r\n";
+        }
+
+        private String GenerateProjectC()
+        {
+            // Each interrupt's enable bit in the register fields and its avr-libc vector; the
+            // ATmega8 has no TIMER0_COMP and no INT2 vector.
+            bool mega8 = (String.Compare(comboboxDeviceName.Text, "ATmega8") == 0);
+            int[] enabled = { TIMSK & 0x01, mega8 ? 0 : TIMSK & 0x02, TIMSK & 0x04, TIMSK & 0x08, TIMSK & 0x10, TIMSK & 0x20, TIMSK & 0x40, TIMSK & 0x80,
+                UCSRB & 0x80, UCSRB & 0x40, SPCR & 0x80, ADCSRA & 0x08, GICR & 0x40, GICR & 0x80, mega8 ? 0 : GICR & 0x20, ACSR & 0x08 };
+            String[] vectors = { "TIMER0_OVF_vect", "TIMER0_COMP_vect", "TIMER1_OVF_vect", "TIMER1_COMPB_vect", "TIMER1_COMPA_vect", "TIMER1_CAPT_vect",
+                "TIMER2_OVF_vect", "TIMER2_COMP_vect", "USART_RXC_vect", "USART_TXC_vect", "SPI_STC_vect", "ADC_vect", "INT0_vect", "INT1_vect",
+                "INT2_vect", "ANA_COMP_vect" };
+            String interrupts = "";
+            for (int i = 0; i < vectors.Length; i++)
+            {
+                if (enabled[i] != 0)
+                    interrupts += "ISR(" + vectors[i] + ")\r\n{\r\n}\r\n\r\n";
+            }
+            return GenerateHeader(textboxProjectName.Text + ".c") + "#include \"includes.h\"\r\n\r\n" + interrupts +
+                "int main(void)\r\n{\r\n\tinit();\r\n" + ((interrupts != "") ? "\tsei();\r\n" : "") + "\r\n\twhile (1)\r\n\t{\r\n\t}\r\n}\r\n";
+        }
     }
 }
