@@ -234,10 +234,10 @@ namespace WinAVR_Wizard
             if (checkboxTimer1Enabled.Checked == true)
             {
                 // Clock Select Bits (Prescaler)
-                if (comboboxTimer0ClockSource.SelectedIndex == 0)
-                    TCCR1 |= (UInt16)((comboboxTimer0ClockFrequency.SelectedIndex + 1) << 8);
+                if (comboboxTimer1ClockSource.SelectedIndex == 0)
+                    TCCR1 |= (UInt16)((comboboxTimer1ClockFrequency.SelectedIndex + 1) << 8);
                 else
-                    TCCR1 |= (UInt16)((comboboxTimer0ClockSource.SelectedIndex + 5) << 8);
+                    TCCR1 |= (UInt16)((comboboxTimer1ClockSource.SelectedIndex + 5) << 8);
 
                 UInt16 Mode = (UInt16)comboboxTimer1Mode.SelectedIndex;
                 // Combo indices above 12 skip one mode number, so index 13 becomes mode 14. The
@@ -273,10 +273,9 @@ namespace WinAVR_Wizard
 
             // 8-bit timer 2
             TCCR2 = 0;
+            ASSR = 0;
             if (checkboxTimer2Enabled.Checked == true)
             {
-                // ASSR is ORed in, never cleared in this method. A bit set by an earlier run stays
-                // set when the clock source is switched back or timer 2 is turned off.
                 if (comboboxTimer2ClockSource.SelectedIndex == 1)
                     ASSR |= 0b00001000;         // External Timer
 
@@ -363,10 +362,8 @@ namespace WinAVR_Wizard
                 // Keeps only bit 2 of numDataBits and leaves it at bit 2 of UCSRB. Example: 7
                 // gives 0b100, and 0-3 give 0.
                 UCSRB |= (byte)((numDataBits >> 2) << 2);
-                // Only the low two bits of numDataBits should reach bits 1-2 here, with bit 2
-                // going to UCSRB. The modulo 8 does not strip bit 2, so with 7 (9 data bits) this
-                // shifts 0b111 into bits 1-3 and also sets bit 3, the stop-bit position.
-                UCSRC |= (byte)((numDataBits % 8) << 1);
+                // The low two bits of numDataBits go to UCSZ1:0, bits 1-2 of UCSRC.
+                UCSRC |= (byte)((numDataBits % 4) << 1);
 
 
                 // Setup parity bits
@@ -443,15 +440,16 @@ namespace WinAVR_Wizard
                 if (comboboxADCTrigger.SelectedIndex > 0)
                 {
                     ADCSRA |= 1 << 5;
-                    // Trigger index 1 and up maps to code 2 and up, written to the low bits of
-                    // SFIOR. Bit 5 of ADCSRA turns on auto-triggering.
-                    SFIOR |= (byte)(comboboxADCTrigger.SelectedIndex+1);
+                    // Trigger index 1 and up maps to code 2 and up, written to ADTS2:0, bits 7-5
+                    // of SFIOR. Bit 5 of ADCSRA turns on auto-triggering.
+                    SFIOR |= (byte)((comboboxADCTrigger.SelectedIndex+1) << 5);
                 }
             }
 
             // External Interrupts
             GICR = 0;
             MCUCR = 0;
+            MCUCSR = 0;
 
             if (checkboxINT0Enabled.Checked == true)               
             {
@@ -468,13 +466,12 @@ namespace WinAVR_Wizard
             if (checkboxINT2Enabled.Checked == true)
             {
                 GICR |= 1 << 5;
-                // INT2 writes into MCUCSR, which is not reset in this method. Earlier runs can
-                // leave bit 6 set.
                 MCUCSR |= (byte)(comboboxINT2Trigger.SelectedIndex << 6);                
             }
 
             // Analog Comparator                           
-            ACSR = 0b10000000;
+            // ACD (bit 7) switches the comparator off; it stays set only while it is disabled.
+            ACSR = (byte)((checkboxAnalogComparatorEnabled.Checked == true) ? 0 : 0b10000000);
             if (checkboxAnalogComparatorEnabled.Checked == true)
             {
                 if (checkboxAnalogComparatorBandgap.Checked == true)

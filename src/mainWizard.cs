@@ -275,13 +275,13 @@ namespace WinAVR_Wizard
             // these are 8 and 64.
             comboboxTimer0ClockFrequency.Items[01] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 008).ToString() + " kHz";
             comboboxTimer0ClockFrequency.Items[02] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 064).ToString() + " kHz";
-            comboboxTimer0ClockFrequency.Items[03] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 512).ToString() + " kHz";
+            comboboxTimer0ClockFrequency.Items[03] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 256).ToString() + " kHz";
             comboboxTimer0ClockFrequency.Items[04] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 1024).ToString() + " kHz";
 
             comboboxTimer1ClockFrequency.Items[00] = ((Convert.ToDouble(textboxFrequency.Text) * 1000)).ToString() + " kHz";
             comboboxTimer1ClockFrequency.Items[01] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 008).ToString() + " kHz";
             comboboxTimer1ClockFrequency.Items[02] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 064).ToString() + " kHz";
-            comboboxTimer1ClockFrequency.Items[03] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 512).ToString() + " kHz";
+            comboboxTimer1ClockFrequency.Items[03] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 256).ToString() + " kHz";
             comboboxTimer1ClockFrequency.Items[04] = ((Convert.ToDouble(textboxFrequency.Text) * 1000) / 1024).ToString() + " kHz";
 
             // Timer 2 has a longer prescaler list than Timers 0 and 1 (1, 8, 32, 64, 128, 256,
