@@ -346,7 +346,7 @@ namespace WinAVR_Wizard
             this.groupBox4.Controls.Add(this.label72);
             this.groupBox4.Location = new System.Drawing.Point(468, 12);
             this.groupBox4.Size = new System.Drawing.Size(146, 290);
-            this.groupBox4.Text = "ADC, interrupts, comparator";
+            this.groupBox4.Text = "ADC, IRQ, comparator";
             this.label59.AutoSize = true;
             this.label59.Location = new System.Drawing.Point(12, 25);
             this.label59.Text = "ADMUX";
