@@ -4,8 +4,6 @@ using Xunit;
 
 public class RegisterTests
 {
-    static T Register<T>(mainWizard wizard, string name) { return wizard.Get<T>(name); }
-
     [Fact]
     public void RegistersFollowTheSettings()
     {
@@ -23,21 +21,21 @@ public class RegisterTests
             wizard.Pick("comboboxADCTrigger", 4);              // Timer1 compare match B: ADTS = 5
             wizard.Check("checkboxAnalogComparatorEnabled");
             wizard.Call("GenerateRegisters");
-            Assert.Equal(0x03, Register<ushort>(wizard, "TCCR1") >> 8);
-            Assert.Equal(0x86, Register<byte>(wizard, "UCSRC"));
-            Assert.Equal(0x0C, Register<byte>(wizard, "UCSRB"));
-            Assert.Equal(0x08, Register<byte>(wizard, "ASSR"));
-            Assert.Equal(0x40, Register<byte>(wizard, "MCUCSR"));
-            Assert.Equal(0xA0, Register<byte>(wizard, "SFIOR"));
-            Assert.Equal(0x00, Register<byte>(wizard, "ACSR"));
+            Assert.Equal(0x03, wizard.Get<ushort>("TCCR1") >> 8);
+            Assert.Equal(0x86, wizard.Get<byte>("UCSRC"));
+            Assert.Equal(0x0C, wizard.Get<byte>("UCSRB"));
+            Assert.Equal(0x08, wizard.Get<byte>("ASSR"));
+            Assert.Equal(0x40, wizard.Get<byte>("MCUCSR"));
+            Assert.Equal(0xA0, wizard.Get<byte>("SFIOR"));
+            Assert.Equal(0x00, wizard.Get<byte>("ACSR"));
 
             wizard.Pick("comboboxTimer2ClockSource", 0);
             wizard.Pick("comboboxINT2Trigger", 0);
             wizard.Check("checkboxAnalogComparatorEnabled", false);
             wizard.Call("GenerateRegisters");
-            Assert.Equal(0x00, Register<byte>(wizard, "ASSR"));
-            Assert.Equal(0x00, Register<byte>(wizard, "MCUCSR"));
-            Assert.Equal(0x80, Register<byte>(wizard, "ACSR"));
+            Assert.Equal(0x00, wizard.Get<byte>("ASSR"));
+            Assert.Equal(0x00, wizard.Get<byte>("MCUCSR"));
+            Assert.Equal(0x80, wizard.Get<byte>("ACSR"));
         }
     }
 
