@@ -11,13 +11,15 @@ namespace WinAVR_Wizard
         void inputboxPORTB_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                // A bare "0x" is skipped so the user can finish typing a hex value without getting
-                // an error. The Leave handler rejects it if it is still there when focus moves
-                // away.
-                if (string.Compare(inputboxPORTB.Text, "0x") != 0)
+                // A bare "0x" or an empty box is skipped so the user can finish typing a value
+                // without getting an error. The Leave handler rejects it if it is still there when
+                // focus moves away.
+                if (string.Compare(inputboxPORTB.Text, "0x") != 0 && string.Compare(inputboxPORTB.Text, "") != 0)
                 {
                     // When TryParse fails, it sets PORTB to 0 before the hex attempt. If the hex
-                    // attempt also fails, PORTB stays 0 and the labels keep their old text.
+                    // attempt also fails, PORTB gets its previous value back and the labels keep
+                    // their old text.
+                    byte previous = PORTB;
                     if (!byte.TryParse(inputboxPORTB.Text, out PORTB))
                     {
                         try
@@ -41,6 +43,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            PORTB = previous;
                             // The dialog is modal, so the form waits until it is closed. Focus
                             // then returns to the same box so the entry can be corrected.
                             new errorInputInvalid().ShowDialog();
@@ -64,13 +67,13 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Catches a field left holding only the "0x" prefix, which TextChanged lets through while
-        /// typing.
+        /// Catches a field left holding only the "0x" prefix or nothing, which TextChanged lets
+        /// through while typing.
         /// </summary>
         void inputboxDDRB_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxDDRB.Text, "0x") == 0)
+                if (string.Compare(inputboxDDRB.Text, "0x") == 0 || string.Compare(inputboxDDRB.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxDDRB.Focus();
@@ -83,7 +86,7 @@ namespace WinAVR_Wizard
         void inputboxPORTB_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxPORTB.Text, "0x") == 0)
+                if (string.Compare(inputboxPORTB.Text, "0x") == 0 || string.Compare(inputboxPORTB.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxPORTB.Focus();
@@ -97,10 +100,12 @@ namespace WinAVR_Wizard
         void inputboxDDRC_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxDDRC.Text, "0x") != 0)
+                if (string.Compare(inputboxDDRC.Text, "0x") != 0 && string.Compare(inputboxDDRC.Text, "") != 0)
                 {
                     // When the decimal parse fails, DDRC is set to 0 before the hex attempt. If
-                    // that also fails, DDRC stays 0 and the labels are not touched.
+                    // that also fails, DDRC gets its previous value back and the labels are not
+                    // touched.
+                    byte previous = DDRC;
                     if (!byte.TryParse(inputboxDDRC.Text, out DDRC))
                     {
                         try
@@ -130,6 +135,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            DDRC = previous;
                             // Shown for text that fails both the decimal and the hex byte parse,
                             // including values above 0xFF.
                             new errorInputInvalid().ShowDialog();
@@ -167,9 +173,10 @@ namespace WinAVR_Wizard
         void inputboxPORTC_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxPORTC.Text, "0x") != 0)
+                if (string.Compare(inputboxPORTC.Text, "0x") != 0 && string.Compare(inputboxPORTC.Text, "") != 0)
                 {
                     // A failed TryParse resets PORTC to 0 before the hex attempt.
+                    byte previous = PORTC;
                     if (!byte.TryParse(inputboxPORTC.Text, out PORTC))
                     {
                         try
@@ -187,6 +194,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            PORTC = previous;
                             new errorInputInvalid().ShowDialog();
                             inputboxPORTC.Focus();
                         }
@@ -213,7 +221,7 @@ namespace WinAVR_Wizard
         void inputboxDDRC_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxDDRC.Text, "0x") == 0)
+                if (string.Compare(inputboxDDRC.Text, "0x") == 0 || string.Compare(inputboxDDRC.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxDDRC.Focus();
@@ -226,7 +234,7 @@ namespace WinAVR_Wizard
         void inputboxPORTC_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxPORTC.Text, "0x") == 0)
+                if (string.Compare(inputboxPORTC.Text, "0x") == 0 || string.Compare(inputboxPORTC.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxPORTC.Focus();
@@ -240,9 +248,10 @@ namespace WinAVR_Wizard
         void inputboxDDRD_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxDDRD.Text, "0x") != 0)
+                if (string.Compare(inputboxDDRD.Text, "0x") != 0 && string.Compare(inputboxDDRD.Text, "") != 0)
                 {
                     // When the decimal parse fails, DDRD is set to 0 before the hex attempt.
+                    byte previous = DDRD;
                     if (!byte.TryParse(inputboxDDRD.Text, out DDRD))
                     {
                         try
@@ -270,6 +279,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            DDRD = previous;
                             new errorInputInvalid().ShowDialog();
                             inputboxDDRD.Focus();
                         }
@@ -303,9 +313,10 @@ namespace WinAVR_Wizard
         void inputboxPORTD_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxPORTD.Text, "0x") != 0)
+                if (string.Compare(inputboxPORTD.Text, "0x") != 0 && string.Compare(inputboxPORTD.Text, "") != 0)
                 {
                     // A failed TryParse resets PORTD to 0 before the hex attempt.
+                    byte previous = PORTD;
                     if (!byte.TryParse(inputboxPORTD.Text, out PORTD))
                     {
                         try
@@ -322,6 +333,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            PORTD = previous;
                             new errorInputInvalid().ShowDialog();
                             inputboxPORTD.Focus();
                         }
@@ -347,7 +359,7 @@ namespace WinAVR_Wizard
         void inputboxDDRD_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxDDRD.Text, "0x") == 0)
+                if (string.Compare(inputboxDDRD.Text, "0x") == 0 || string.Compare(inputboxDDRD.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxDDRD.Focus();
@@ -360,7 +372,7 @@ namespace WinAVR_Wizard
         void inputboxPORTD_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(inputboxPORTD.Text, "0x") == 0)
+                if (string.Compare(inputboxPORTD.Text, "0x") == 0 || string.Compare(inputboxPORTD.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     inputboxPORTD.Focus();
@@ -403,10 +415,11 @@ namespace WinAVR_Wizard
         void textboxTimer0Timer_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer0TimerValue.Text, "0x") != 0)
+                if (string.Compare(textboxTimer0TimerValue.Text, "0x") != 0 && string.Compare(textboxTimer0TimerValue.Text, "") != 0)
                 {
                     // When the decimal parse fails, TCNT0 is set to 0 before the hex attempt and
-                    // stays 0 if that also fails.
+                    // gets its previous value back if that also fails.
+                    byte previous = TCNT0;
                     if (!byte.TryParse(textboxTimer0TimerValue.Text, out TCNT0))
                     {
                         try
@@ -415,6 +428,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            TCNT0 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer0TimerValue.Focus();
                         }
@@ -428,7 +442,7 @@ namespace WinAVR_Wizard
         void textboxTimer0Timer_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer0TimerValue.Text, "0x") == 0)
+                if (string.Compare(textboxTimer0TimerValue.Text, "0x") == 0 || string.Compare(textboxTimer0TimerValue.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer0TimerValue.Focus();
@@ -441,9 +455,10 @@ namespace WinAVR_Wizard
         void textboxTimer0OCR_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer0OCR.Text, "0x") != 0)
+                if (string.Compare(textboxTimer0OCR.Text, "0x") != 0 && string.Compare(textboxTimer0OCR.Text, "") != 0)
                 {
                     // A failed TryParse resets OCR0 to 0 before the hex attempt.
+                    byte previous = OCR0;
                     if (!byte.TryParse(textboxTimer0OCR.Text, out OCR0))
                     {
                         try
@@ -452,6 +467,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            OCR0 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer0OCR.Focus();
                         }
@@ -465,7 +481,7 @@ namespace WinAVR_Wizard
         void textboxTimer0OCR_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer0OCR.Text, "0x") == 0)
+                if (string.Compare(textboxTimer0OCR.Text, "0x") == 0 || string.Compare(textboxTimer0OCR.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer0OCR.Focus();
@@ -498,9 +514,10 @@ namespace WinAVR_Wizard
         void textboxTimer1TimerValue_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1TimerValue.Text, "0x") != 0)
+                if (string.Compare(textboxTimer1TimerValue.Text, "0x") != 0 && string.Compare(textboxTimer1TimerValue.Text, "") != 0)
                 {
                     // A failed TryParse resets TCNT1 to 0 before the hex attempt.
+                    ushort previous = TCNT1;
                     if (!ushort.TryParse(textboxTimer1TimerValue.Text, out TCNT1))
                     {
                         try
@@ -512,6 +529,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            TCNT1 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer1TimerValue.Focus();
                         }
@@ -525,9 +543,10 @@ namespace WinAVR_Wizard
         void textboxTimer1ICR1_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1ICR1.Text, "0x") != 0)
+                if (string.Compare(textboxTimer1ICR1.Text, "0x") != 0 && string.Compare(textboxTimer1ICR1.Text, "") != 0)
                 {
                     // A failed TryParse resets ICR1 to 0 before the hex attempt.
+                    ushort previous = ICR1;
                     if (!ushort.TryParse(textboxTimer1ICR1.Text, out ICR1))
                     {
                         try
@@ -536,6 +555,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            ICR1 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer1ICR1.Focus();
                         }
@@ -549,9 +569,10 @@ namespace WinAVR_Wizard
         void textboxTimer1OCR1A_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1OCR1A.Text, "0x") != 0)
+                if (string.Compare(textboxTimer1OCR1A.Text, "0x") != 0 && string.Compare(textboxTimer1OCR1A.Text, "") != 0)
                 {
                     // A failed TryParse resets OCR1A to 0 before the hex attempt.
+                    ushort previous = OCR1A;
                     if (!ushort.TryParse(textboxTimer1OCR1A.Text, out OCR1A))
                     {
                         try
@@ -560,6 +581,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            OCR1A = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer1OCR1A.Focus();
                         }
@@ -573,9 +595,10 @@ namespace WinAVR_Wizard
         void textboxTimer1OCR1B_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1OCR1B.Text, "0x") != 0)
+                if (string.Compare(textboxTimer1OCR1B.Text, "0x") != 0 && string.Compare(textboxTimer1OCR1B.Text, "") != 0)
                 {
                     // A failed TryParse resets OCR1B to 0 before the hex attempt.
+                    ushort previous = OCR1B;
                     if (!ushort.TryParse(textboxTimer1OCR1B.Text, out OCR1B))
                     {
                         try
@@ -584,6 +607,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            OCR1B = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer1OCR1B.Focus();
                         }
@@ -597,7 +621,7 @@ namespace WinAVR_Wizard
         void textboxTimer1OCR1B_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1OCR1B.Text, "0x") == 0)
+                if (string.Compare(textboxTimer1OCR1B.Text, "0x") == 0 || string.Compare(textboxTimer1OCR1B.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer1OCR1B.Focus();
@@ -610,7 +634,7 @@ namespace WinAVR_Wizard
         void textboxTimer1OCR1A_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1OCR1A.Text, "0x") == 0)
+                if (string.Compare(textboxTimer1OCR1A.Text, "0x") == 0 || string.Compare(textboxTimer1OCR1A.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer1OCR1A.Focus();
@@ -623,7 +647,7 @@ namespace WinAVR_Wizard
         void textboxTimer1ICR1_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1ICR1.Text, "0x") == 0)
+                if (string.Compare(textboxTimer1ICR1.Text, "0x") == 0 || string.Compare(textboxTimer1ICR1.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer1ICR1.Focus();
@@ -636,7 +660,7 @@ namespace WinAVR_Wizard
         void textboxTimer1TimerValue_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer1TimerValue.Text, "0x") == 0)
+                if (string.Compare(textboxTimer1TimerValue.Text, "0x") == 0 || string.Compare(textboxTimer1TimerValue.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer1TimerValue.Focus();
@@ -676,9 +700,10 @@ namespace WinAVR_Wizard
         void textboxTimer2TimerValue_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer2TimerValue.Text, "0x") != 0)
+                if (string.Compare(textboxTimer2TimerValue.Text, "0x") != 0 && string.Compare(textboxTimer2TimerValue.Text, "") != 0)
                 {
                     // A failed TryParse resets TCNT2 to 0 before the hex attempt.
+                    byte previous = TCNT2;
                     if (!byte.TryParse(textboxTimer2TimerValue.Text, out TCNT2))
                     {
                         try
@@ -687,6 +712,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            TCNT2 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer2TimerValue.Focus();
                         }
@@ -700,7 +726,7 @@ namespace WinAVR_Wizard
         void textboxTimer2TimerValue_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer2TimerValue.Text, "0x") == 0)
+                if (string.Compare(textboxTimer2TimerValue.Text, "0x") == 0 || string.Compare(textboxTimer2TimerValue.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer2TimerValue.Focus();
@@ -713,9 +739,10 @@ namespace WinAVR_Wizard
         void textboxTimer2OCR2_TextChanged(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer2OCR2.Text, "0x") != 0)
+                if (string.Compare(textboxTimer2OCR2.Text, "0x") != 0 && string.Compare(textboxTimer2OCR2.Text, "") != 0)
                 {
                     // A failed TryParse resets OCR2 to 0 before the hex attempt.
+                    byte previous = OCR2;
                     if (!byte.TryParse(textboxTimer2OCR2.Text, out OCR2))
                     {
                         try
@@ -724,6 +751,7 @@ namespace WinAVR_Wizard
                         }
                         catch (System.Exception)
                         {
+                            OCR2 = previous;
                             new errorInputInvalid().ShowDialog();
                             textboxTimer2OCR2.Focus();
                         }
@@ -737,7 +765,7 @@ namespace WinAVR_Wizard
         void textboxTimer2OCR2_Leave(System.Object sender, System.EventArgs e)
         {
             {
-                if (string.Compare(textboxTimer2OCR2.Text, "0x") == 0)
+                if (string.Compare(textboxTimer2OCR2.Text, "0x") == 0 || string.Compare(textboxTimer2OCR2.Text, "") == 0)
                 {
                     new errorInputInvalid().ShowDialog();
                     textboxTimer2OCR2.Focus();

@@ -110,7 +110,7 @@ namespace WinAVR_Wizard
 
             FileStream outputFile = null;
             String folderPath;
-            // The loop keeps asking for a folder until a file has been created. Cancelling the
+            // The loop keeps asking for a folder until every file has been written. Cancelling the
             // folder dialog or the "project exists" dialog is the only way out without writing
             // anything.
             while (outputFile == null)
@@ -129,7 +129,7 @@ namespace WinAVR_Wizard
                 DirectoryInfo d = Directory.CreateDirectory(folderPath);
 
                 //Check if project exists
-                if (System.IO.File.Exists(folderPath + textboxProjectName.Text + ".aps"))
+                if (System.IO.File.Exists(folderPath + textboxProjectName.Text + (radiobuttonProjectIDE4.Checked ? ".aps" : ".avrsln")))
                 {
                     errorProjectExists errorExists = new errorProjectExists();
                     DialogResult dialogResult = errorExists.ShowDialog();
@@ -147,12 +147,12 @@ namespace WinAVR_Wizard
                         String outputProjectFile = GenerateOutputProjectFile(folderPath);
                         // UTF8Encoding(true) only selects a byte order mark for GetPreamble.
                         // GetBytes does not prepend one, so no mark is written here.
-                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectFile), 0, outputProjectFile.Length);
+                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectFile), 0, Encoding.UTF8.GetByteCount(outputProjectFile));
                         outputFile.Close();
 
                         outputFile = System.IO.File.Create(folderPath + textboxProjectName.Text + ".aws");
                         String outputProjectAWS = GenerateProjectAWS();
-                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectAWS), 0, outputProjectAWS.Length);
+                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectAWS), 0, Encoding.UTF8.GetByteCount(outputProjectAWS));
                         outputFile.Close();
                     }
                     else
@@ -160,7 +160,7 @@ namespace WinAVR_Wizard
                         /*  Generate a Solution File "SolutionName.avrsln"  */
                         outputFile = System.IO.File.Create(folderPath + textboxProjectName.Text + ".avrsln");
                         String outputProjectFile = GenerateOutputProjectFile(folderPath);
-                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectFile), 0, outputProjectFile.Length);
+                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectFile), 0, Encoding.UTF8.GetByteCount(outputProjectFile));
                         outputFile.Close();
 
                         /*  Generate a Project Subfolder with path  /SolutionName/ProjectName/  */
@@ -172,26 +172,26 @@ namespace WinAVR_Wizard
                         // The same generator produces the .aws text for IDE 4 and the .avrgccproj
                         // text for IDE 5.
                         String outputProjectAWS = GenerateProjectAWS();
-                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectAWS), 0, outputProjectAWS.Length);
+                        outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectAWS), 0, Encoding.UTF8.GetByteCount(outputProjectAWS));
                         outputFile.Close();
                     }
 
                     /*  Generate the project's main source file "ProjectName.c"  */
                     outputFile = System.IO.File.Create(folderPath + textboxProjectName.Text + ".c");
                     String oututProjectFile = GenerateProjectC();
-                    outputFile.Write(new UTF8Encoding(true).GetBytes(oututProjectFile), 0, oututProjectFile.Length);
+                    outputFile.Write(new UTF8Encoding(true).GetBytes(oututProjectFile), 0, Encoding.UTF8.GetByteCount(oututProjectFile));
                     outputFile.Close();
                     outputFile = System.IO.File.Create(folderPath + "includes.h");
                     String outputIncludesH = GenerateIncludesH();
-                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputIncludesH), 0, outputIncludesH.Length);
+                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputIncludesH), 0, Encoding.UTF8.GetByteCount(outputIncludesH));
                     outputFile.Close();
                     outputFile = System.IO.File.Create(folderPath + "init.h");
                     String outputInitH = GenerateInitH();
-                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputInitH), 0, outputInitH.Length);
+                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputInitH), 0, Encoding.UTF8.GetByteCount(outputInitH));
                     outputFile.Close();
                     outputFile = System.IO.File.Create(folderPath + "init.c");
                     String outputInitC = GenerateInitC();
-                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputInitC), 0, outputInitC.Length);
+                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputInitC), 0, Encoding.UTF8.GetByteCount(outputInitC));
                     outputFile.Close();
 
                     // The character LCD and the graphic LCD share avrlibdefs.h, avrlibtypes.h and
@@ -233,8 +233,12 @@ namespace WinAVR_Wizard
                     if (checkboxProjectClose.Checked)
                         Close();
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
+                    // A file that could not be written asks for a folder again; a project that
+                    // could not be opened is already written.
+                    if (!(exception is System.ComponentModel.Win32Exception))
+                        outputFile = null;
                     errorAccessDenied accessErrorDenied = new errorAccessDenied();
                     accessErrorDenied.ShowDialog();
                 }
@@ -264,12 +268,19 @@ namespace WinAVR_Wizard
             String resourceText = GenerateHeader(OutputName) + reader.ReadToEnd();
             reader.Close();
             FileStream resourceTemplateFile = System.IO.File.Create(outputProjectFilePath + OutputName);
-            resourceTemplateFile.Write(new UTF8Encoding(true).GetBytes(resourceText), 0, resourceText.Length);
+            resourceTemplateFile.Write(new UTF8Encoding(true).GetBytes(resourceText), 0, Encoding.UTF8.GetByteCount(resourceText));
             resourceTemplateFile.Close();
         }
 
         private void textboxFrequency_Leave(object sender, EventArgs e)
         {
+            if (Double.TryParse(textboxFrequency.Text, out _) == false)
+            {
+                errorInputInvalid error = new errorInputInvalid();
+                error.ShowDialog();
+                textboxFrequency.Focus();
+                return;
+            }
             comboboxTimer0ClockFrequency.Items[00] = ((Convert.ToDouble(textboxFrequency.Text) * 1000)).ToString() + " kHz";
             // The leading zeros in 008 and 064 are plain decimal literals in C#, not octal, so
             // these are 8 and 64.
@@ -382,13 +393,15 @@ namespace WinAVR_Wizard
 
         private void inputboxPORTA_TextChanged(object sender, EventArgs e)
         {
-            // A bare "0x" is skipped while typing, so a hex value can be entered without an error
-            // after every keystroke. The Leave handler rejects it if editing stops there.
-            if (String.Compare(inputboxPORTA.Text, "0x") != 0)
+            // A bare "0x" or an empty box is skipped while typing, so a value can be entered
+            // without an error after every keystroke. The Leave handler rejects it if editing
+            // stops there.
+            if (String.Compare(inputboxPORTA.Text, "0x") != 0 && String.Compare(inputboxPORTA.Text, "") != 0)
             {
                 // Decimal is tried first. Text such as "10" is read as decimal 10, not hex 0x10.
                 // Only text that fails as decimal is parsed as hex, where Convert.ToByte accepts
                 // an optional "0x" prefix.
+                byte previous = PORTA;
                 if (byte.TryParse(inputboxPORTA.Text, out PORTA) == false)
                 {
                     try
@@ -412,6 +425,7 @@ namespace WinAVR_Wizard
                     }
                     catch (Exception)
                     {
+                        PORTA = previous;
                         errorInputInvalid error = new errorInputInvalid();
                         error.ShowDialog();
                         inputboxPORTA.Focus();
@@ -433,7 +447,7 @@ namespace WinAVR_Wizard
 
         private void inputboxPORTA_Leave(object sender, EventArgs e)
         {
-            if (String.Compare(inputboxPORTA.Text, "0x") == 0)
+            if (String.Compare(inputboxPORTA.Text, "0x") == 0 || String.Compare(inputboxPORTA.Text, "") == 0)
             {
                 errorInputInvalid error = new errorInputInvalid();
                 error.ShowDialog();
@@ -443,8 +457,9 @@ namespace WinAVR_Wizard
 
         private void inputboxDDRA_TextChanged(object sender, EventArgs e)
         {
-            if (String.Compare(inputboxDDRA.Text, "0x") != 0)
+            if (String.Compare(inputboxDDRA.Text, "0x") != 0 && String.Compare(inputboxDDRA.Text, "") != 0)
             {
+                byte previous = DDRA;
                 if (byte.TryParse(inputboxDDRA.Text, out DDRA) == false)
                 {
                     try
@@ -475,6 +490,7 @@ namespace WinAVR_Wizard
                     }
                     catch (Exception)
                     {
+                        DDRA = previous;
                         errorInputInvalid error = new errorInputInvalid();
                         error.ShowDialog();
                         inputboxDDRA.Focus();
@@ -505,7 +521,7 @@ namespace WinAVR_Wizard
 
         private void inputboxDDRA_Leave(object sender, EventArgs e)
         {
-            if (String.Compare(inputboxDDRA.Text, "0x") == 0)
+            if (String.Compare(inputboxDDRA.Text, "0x") == 0 || String.Compare(inputboxDDRA.Text, "") == 0)
             {
                 errorInputInvalid error = new errorInputInvalid();
                 error.ShowDialog();
@@ -518,8 +534,9 @@ namespace WinAVR_Wizard
         /// </summary>
         private void inputboxDDRB_TextChanged(object sender, EventArgs e)
         {
-            if (String.Compare(inputboxDDRB.Text, "0x") != 0)
+            if (String.Compare(inputboxDDRB.Text, "0x") != 0 && String.Compare(inputboxDDRB.Text, "") != 0)
             {
+                byte previous = DDRB;
                 if (byte.TryParse(inputboxDDRB.Text, out DDRB) == false)
                 {
                     try
@@ -546,6 +563,7 @@ namespace WinAVR_Wizard
                     }
                     catch (Exception)
                     {
+                        DDRB = previous;
                         errorInputInvalid error = new errorInputInvalid();
                         error.ShowDialog();
                         inputboxDDRB.Focus();

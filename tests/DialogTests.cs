@@ -40,6 +40,10 @@ public class DialogTests
             shown = wizard.Generate(folder);
             Assert.IsType<errorProjectExists>(shown[1]);
             Assert.NotEqual("kept", File.ReadAllText(main));
+
+            wizard.Check("radiobuttonProjectIDE5");
+            Assert.Single(wizard.Generate(folder));                 // no AVR Studio 5 solution there yet
+            Assert.IsType<errorProjectExists>(wizard.Generate(folder, form => form is errorProjectExists ? form.CancelButton : form.AcceptButton)[1]);
         }
         Directory.Delete(folder, true);
     }
@@ -52,7 +56,10 @@ public class DialogTests
         using (var wizard = Wizard.Start())
         {
             wizard.Type("textboxProjectName", "busy");
-            Assert.IsType<errorAccessDenied>(wizard.Generate(folder).Last());
+            int folderAsked = 0;
+            var shown = wizard.Generate(folder, form => form is errorAccessDenied || ++folderAsked == 1 ? form.AcceptButton : form.CancelButton);
+            Assert.IsType<errorAccessDenied>(shown[1]);
+            Assert.Equal(3, shown.Count);                           // the folder is asked for again
         }
         Directory.Delete(folder, true);
     }

@@ -19,6 +19,7 @@ public class GenerateTests
         using (var wizard = Wizard.Start())
         {
             wizard.Type("textboxProjectName", "blink");
+            wizard.Type("textboxProjectAuthor", "Jörg Müller");      // two bytes each for ö and ü
             wizard.Check("radiobuttonProjectIDE4");
             wizard.Type("inputboxDDRB", "0xFF");
             wizard.Type("inputboxPORTD", "15");

@@ -51,6 +51,10 @@ public class MainWindowTests
             Assert.Equal("500 kHz", wizard.Get<ComboBox>("comboboxTimer2ClockFrequency").Items[2]);
             Assert.Equal("4000 kHz", wizard.Get<ComboBox>("comboboxSPIFrequency").Items[0]);
             Assert.Equal("125 kHz", wizard.Get<ComboBox>("comboboxADCClock").Items[6]);
+
+            wizard.Type("textboxFrequency", "");
+            Assert.IsType<errorInputInvalid>(Assert.Single(Wizard.Answering(() => wizard.Call("textboxFrequency_Leave"))));
+            Assert.Equal("62.5 kHz", wizard.Get<ComboBox>("comboboxTimer0ClockFrequency").Items[3]);
         }
     }
 
@@ -77,12 +81,17 @@ public class MainWindowTests
     {
         using (var wizard = Wizard.Start())
         {
-            foreach (string box in new[] { "inputboxDDRA", "inputboxPORTB", "inputboxDDRC", "inputboxPORTD", "textboxTimer0TimerValue",
-                                           "textboxTimer0OCR", "textboxTimer1OCR1B", "textboxTimer2OCR2" })
+            var fields = new[] { "inputboxDDRA", "DDRA", "inputboxPORTB", "PORTB", "inputboxDDRC", "DDRC", "inputboxPORTD", "PORTD",
+                                 "textboxTimer0TimerValue", "TCNT0", "textboxTimer0OCR", "OCR0", "textboxTimer1OCR1B", "OCR1B", "textboxTimer2OCR2", "OCR2" };
+            for (int i = 0; i < fields.Length; i += 2)
             {
-                var shown = Wizard.Answering(() => wizard.Type(box, "0x1FFFF"));
+                wizard.Type(fields[i], "7");
+                var shown = Wizard.Answering(() => wizard.Type(fields[i], "0x1FFFF"));
                 Assert.IsType<errorInputInvalid>(Assert.Single(shown));
+                Assert.Equal(7, System.Convert.ToInt32(wizard.Get<object>(fields[i + 1])));    // the value before the typo stays
             }
+            Assert.Empty(Wizard.Answering(() => wizard.Type("inputboxPORTB", "")));              // cleared to type anew
+            Assert.IsType<errorInputInvalid>(Assert.Single(Wizard.Answering(() => wizard.Call("inputboxPORTB_Leave"))));
             Assert.Empty(Wizard.Answering(() => wizard.Type("textboxTimer1ICR1", "300")));
             wizard.Type("inputboxPORTC", "0x");
             Assert.IsType<errorInputInvalid>(Assert.Single(Wizard.Answering(() => wizard.Call("inputboxPORTC_Leave"))));

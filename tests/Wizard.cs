@@ -63,9 +63,10 @@ static class Wizard
         var timer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            var forms = Application.OpenForms.Cast<Form>().Where(form => !(form is mainWizard) && form.Visible).ToList();
+            open.IntersectWith(forms);              // a closed dialog counts again when it reopens
+            foreach (Form form in forms)
             {
-                if (form is mainWizard || !form.Visible) { open.Remove(form); continue; }
                 if (!open.Add(form)) continue;
                 shown.Add(form);
                 answer(form).PerformClick();
