@@ -106,14 +106,14 @@ namespace WinAVR_Wizard
                         DDRC = System.Convert.ToByte(inputboxDDRC.Text, 16);
                         // A cleared DDR bit shows Input and a set bit shows Output. For
                         // example, DDRC=0x0F shows C0..C3 as Output and C4..C7 as Input.
-                        C0IO.Text = ((DDRC & (int)(0x01)) == 0 ? "Input" : "Output");
-                        C1IO.Text = ((DDRC & (int)(0x02)) == 0 ? "Input" : "Output");
-                        C2IO.Text = ((DDRC & (int)(0x04)) == 0 ? "Input" : "Output");
-                        C3IO.Text = ((DDRC & (int)(0x08)) == 0 ? "Input" : "Output");
-                        C4IO.Text = ((DDRC & (int)(0x10)) == 0 ? "Input" : "Output");
-                        C5IO.Text = ((DDRC & (int)(0x20)) == 0 ? "Input" : "Output");
-                        C6IO.Text = ((DDRC & (int)(0x40)) == 0 ? "Input" : "Output");
-                        C7IO.Text = ((DDRC & (int)(0x80)) == 0 ? "Input" : "Output");
+                        C0IO.Text = ((DDRC & 0x01) == 0 ? "Input" : "Output");
+                        C1IO.Text = ((DDRC & 0x02) == 0 ? "Input" : "Output");
+                        C2IO.Text = ((DDRC & 0x04) == 0 ? "Input" : "Output");
+                        C3IO.Text = ((DDRC & 0x08) == 0 ? "Input" : "Output");
+                        C4IO.Text = ((DDRC & 0x10) == 0 ? "Input" : "Output");
+                        C5IO.Text = ((DDRC & 0x20) == 0 ? "Input" : "Output");
+                        C6IO.Text = ((DDRC & 0x40) == 0 ? "Input" : "Output");
+                        C7IO.Text = ((DDRC & 0x80) == 0 ? "Input" : "Output");
                         // The value labels are recomputed after the direction changes. For
                         // example, a set PORTC bit reads Pullup while the pin is an input and
                         // HIGH once it becomes an output.
@@ -139,14 +139,14 @@ namespace WinAVR_Wizard
                 {
                     // This is the decimal path, with the same label updates as the hex path
                     // above.
-                    C0IO.Text = ((DDRC & (int)(0x01)) == 0 ? "Input" : "Output");
-                    C1IO.Text = ((DDRC & (int)(0x02)) == 0 ? "Input" : "Output");
-                    C2IO.Text = ((DDRC & (int)(0x04)) == 0 ? "Input" : "Output");
-                    C3IO.Text = ((DDRC & (int)(0x08)) == 0 ? "Input" : "Output");
-                    C4IO.Text = ((DDRC & (int)(0x10)) == 0 ? "Input" : "Output");
-                    C5IO.Text = ((DDRC & (int)(0x20)) == 0 ? "Input" : "Output");
-                    C6IO.Text = ((DDRC & (int)(0x40)) == 0 ? "Input" : "Output");
-                    C7IO.Text = ((DDRC & (int)(0x80)) == 0 ? "Input" : "Output");
+                    C0IO.Text = ((DDRC & 0x01) == 0 ? "Input" : "Output");
+                    C1IO.Text = ((DDRC & 0x02) == 0 ? "Input" : "Output");
+                    C2IO.Text = ((DDRC & 0x04) == 0 ? "Input" : "Output");
+                    C3IO.Text = ((DDRC & 0x08) == 0 ? "Input" : "Output");
+                    C4IO.Text = ((DDRC & 0x10) == 0 ? "Input" : "Output");
+                    C5IO.Text = ((DDRC & 0x20) == 0 ? "Input" : "Output");
+                    C6IO.Text = ((DDRC & 0x40) == 0 ? "Input" : "Output");
+                    C7IO.Text = ((DDRC & 0x80) == 0 ? "Input" : "Output");
                     C0Val.Text = ((PORTC & 0x01) == 0 ? ((DDRC & 0x01) == 0 ? "Pulldown" : "LOW") : ((DDRC & 0x01) == 0 ? "Pullup" : "HIGH"));
                     C1Val.Text = ((PORTC & 0x02) == 0 ? ((DDRC & 0x02) == 0 ? "Pulldown" : "LOW") : ((DDRC & 0x02) == 0 ? "Pullup" : "HIGH"));
                     C2Val.Text = ((PORTC & 0x04) == 0 ? ((DDRC & 0x04) == 0 ? "Pulldown" : "LOW") : ((DDRC & 0x04) == 0 ? "Pullup" : "HIGH"));
@@ -244,14 +244,14 @@ namespace WinAVR_Wizard
                         DDRD = System.Convert.ToByte(inputboxDDRD.Text, 16);
                         // A cleared bit shows Input and a set bit shows Output. Bit n of DDRD
                         // drives label Dn.
-                        D0IO.Text = ((DDRD & (int)(0x01)) == 0 ? "Input" : "Output");
-                        D1IO.Text = ((DDRD & (int)(0x02)) == 0 ? "Input" : "Output");
-                        D2IO.Text = ((DDRD & (int)(0x04)) == 0 ? "Input" : "Output");
-                        D3IO.Text = ((DDRD & (int)(0x08)) == 0 ? "Input" : "Output");
-                        D4IO.Text = ((DDRD & (int)(0x10)) == 0 ? "Input" : "Output");
-                        D5IO.Text = ((DDRD & (int)(0x20)) == 0 ? "Input" : "Output");
-                        D6IO.Text = ((DDRD & (int)(0x40)) == 0 ? "Input" : "Output");
-                        D7IO.Text = ((DDRD & (int)(0x80)) == 0 ? "Input" : "Output");
+                        D0IO.Text = ((DDRD & 0x01) == 0 ? "Input" : "Output");
+                        D1IO.Text = ((DDRD & 0x02) == 0 ? "Input" : "Output");
+                        D2IO.Text = ((DDRD & 0x04) == 0 ? "Input" : "Output");
+                        D3IO.Text = ((DDRD & 0x08) == 0 ? "Input" : "Output");
+                        D4IO.Text = ((DDRD & 0x10) == 0 ? "Input" : "Output");
+                        D5IO.Text = ((DDRD & 0x20) == 0 ? "Input" : "Output");
+                        D6IO.Text = ((DDRD & 0x40) == 0 ? "Input" : "Output");
+                        D7IO.Text = ((DDRD & 0x80) == 0 ? "Input" : "Output");
                         // The value labels are recomputed so they match the new directions.
                         D0Val.Text = ((PORTD & 0x01) == 0 ? ((DDRD & 0x01) == 0 ? "Pulldown" : "LOW") : ((DDRD & 0x01) == 0 ? "Pullup" : "HIGH"));
                         D1Val.Text = ((PORTD & 0x02) == 0 ? ((DDRD & 0x02) == 0 ? "Pulldown" : "LOW") : ((DDRD & 0x02) == 0 ? "Pullup" : "HIGH"));
@@ -272,14 +272,14 @@ namespace WinAVR_Wizard
                 else
                 {
                     // This is the decimal path, with the same label updates as the hex path.
-                    D0IO.Text = ((DDRD & (int)(0x01)) == 0 ? "Input" : "Output");
-                    D1IO.Text = ((DDRD & (int)(0x02)) == 0 ? "Input" : "Output");
-                    D2IO.Text = ((DDRD & (int)(0x04)) == 0 ? "Input" : "Output");
-                    D3IO.Text = ((DDRD & (int)(0x08)) == 0 ? "Input" : "Output");
-                    D4IO.Text = ((DDRD & (int)(0x10)) == 0 ? "Input" : "Output");
-                    D5IO.Text = ((DDRD & (int)(0x20)) == 0 ? "Input" : "Output");
-                    D6IO.Text = ((DDRD & (int)(0x40)) == 0 ? "Input" : "Output");
-                    D7IO.Text = ((DDRD & (int)(0x80)) == 0 ? "Input" : "Output");
+                    D0IO.Text = ((DDRD & 0x01) == 0 ? "Input" : "Output");
+                    D1IO.Text = ((DDRD & 0x02) == 0 ? "Input" : "Output");
+                    D2IO.Text = ((DDRD & 0x04) == 0 ? "Input" : "Output");
+                    D3IO.Text = ((DDRD & 0x08) == 0 ? "Input" : "Output");
+                    D4IO.Text = ((DDRD & 0x10) == 0 ? "Input" : "Output");
+                    D5IO.Text = ((DDRD & 0x20) == 0 ? "Input" : "Output");
+                    D6IO.Text = ((DDRD & 0x40) == 0 ? "Input" : "Output");
+                    D7IO.Text = ((DDRD & 0x80) == 0 ? "Input" : "Output");
                     D0Val.Text = ((PORTD & 0x01) == 0 ? ((DDRD & 0x01) == 0 ? "Pulldown" : "LOW") : ((DDRD & 0x01) == 0 ? "Pullup" : "HIGH"));
                     D1Val.Text = ((PORTD & 0x02) == 0 ? ((DDRD & 0x02) == 0 ? "Pulldown" : "LOW") : ((DDRD & 0x02) == 0 ? "Pullup" : "HIGH"));
                     D2Val.Text = ((PORTD & 0x04) == 0 ? ((DDRD & 0x04) == 0 ? "Pulldown" : "LOW") : ((DDRD & 0x04) == 0 ? "Pullup" : "HIGH"));
