@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using System.Net.NetworkInformation;
 using System.Reflection;
-using System.IO;
 
 
 namespace WinAVR_Wizard
@@ -11,12 +9,12 @@ namespace WinAVR_Wizard
     {
         private void checkboxSPIEnabled_CheckedChanged(object sender, EventArgs e)
         {
-            groupboxSPIProtocol.Enabled = (checkboxSPIEnabled.Checked) ? true : false;
-            checkboxSPIInterrupt.Enabled = (checkboxSPIEnabled.Checked) ? true : false;
+            groupboxSPIProtocol.Enabled = checkboxSPIEnabled.Checked;
+            checkboxSPIInterrupt.Enabled = checkboxSPIEnabled.Checked;
 
-            labelSPIModuleType.Enabled = (checkboxSPIEnabled.Checked) ? true : false;
-            radiobuttonSPIMaster.Enabled = (checkboxSPIEnabled.Checked) ? true : false;
-            radiobuttonSPISlave.Enabled = (checkboxSPIEnabled.Checked) ? true : false;
+            labelSPIModuleType.Enabled = checkboxSPIEnabled.Checked;
+            radiobuttonSPIMaster.Enabled = checkboxSPIEnabled.Checked;
+            radiobuttonSPISlave.Enabled = checkboxSPIEnabled.Checked;
         }
 
         private void checkboxADCEnabled_CheckedChanged(object sender, EventArgs e)
@@ -35,30 +33,30 @@ namespace WinAVR_Wizard
                 else
                     checkboxAnalogComparatorNegativeInput.Checked = false;            
             }
-            groupboxADCSettings.Enabled = (checkboxADCEnabled.Checked) ? true : false;
+            groupboxADCSettings.Enabled = checkboxADCEnabled.Checked;
         }
 
         private void checkboxINT0Enabled_CheckedChanged(object sender, EventArgs e)
         {
-            labelINT0.Enabled = (checkboxINT0Enabled.Checked) ? true : false;
-            comboboxINT0Trigger.Enabled = (checkboxINT0Enabled.Checked) ? true : false;
+            labelINT0.Enabled = checkboxINT0Enabled.Checked;
+            comboboxINT0Trigger.Enabled = checkboxINT0Enabled.Checked;
         }
 
         private void checkboxINT1Enabled_CheckedChanged(object sender, EventArgs e)
         {
-            labelINT1.Enabled = (checkboxINT1Enabled.Checked) ? true : false;
-            comboboxINT1Trigger.Enabled = (checkboxINT1Enabled.Checked) ? true : false;
+            labelINT1.Enabled = checkboxINT1Enabled.Checked;
+            comboboxINT1Trigger.Enabled = checkboxINT1Enabled.Checked;
         }
 
         private void checkboxINT2Enabled_CheckedChanged(object sender, EventArgs e)
         {
-            labelINT2.Enabled = (checkboxINT2Enabled.Checked) ? true : false;
-            comboboxINT2Trigger.Enabled = (checkboxINT2Enabled.Checked) ? true : false;
+            labelINT2.Enabled = checkboxINT2Enabled.Checked;
+            comboboxINT2Trigger.Enabled = checkboxINT2Enabled.Checked;
         }
 
         private void checkboxCLCDEnabled_CheckedChanged(object sender, EventArgs e)
         {
-            groupboxCLCDPortSettings.Enabled = (checkboxCLCDEnabled.Checked) ? true : false;            
+            groupboxCLCDPortSettings.Enabled = checkboxCLCDEnabled.Checked;            
         }
 
         private void comboboxCLCDChars_SelectedIndexChanged(object sender, EventArgs e)
@@ -163,17 +161,17 @@ namespace WinAVR_Wizard
 
         private void checkboxGLCDEnabled_CheckedChanged(object sender, EventArgs e)
         {
-            groupboxGLCDPortSettings.Enabled = (checkboxGLCDEnabled.Checked) ? true : false;
+            groupboxGLCDPortSettings.Enabled = checkboxGLCDEnabled.Checked;
         }
 
         private void checkboxAnalogComparatorEnabled_CheckedChanged(object sender, EventArgs e)
         {
-            groupboxAnalogComparatorOptions.Enabled = (checkboxAnalogComparatorEnabled.Checked) ? true : false;
+            groupboxAnalogComparatorOptions.Enabled = checkboxAnalogComparatorEnabled.Checked;
         }
 
         private void checkboxAnalogComparatorInterrupt_CheckedChanged(object sender, EventArgs e)
         {
-            groupboxAnalogComparatorInterruptType.Enabled = (checkboxAnalogComparatorInterrupt.Checked) ? true : false;
+            groupboxAnalogComparatorInterruptType.Enabled = checkboxAnalogComparatorInterrupt.Checked;
         }
 
         private void checkboxAnalogComparatorNegativeInput_CheckedChanged(object sender, EventArgs e)
@@ -354,7 +352,7 @@ namespace WinAVR_Wizard
                 // Indices 0-3 pass through unchanged.
                 if (comboboxUARTDataBits.SelectedIndex == 4)
                 {
-                    numDataBits = (byte) 7;
+                    numDataBits = 7;
                 }
                 else
                     numDataBits =(byte) comboboxUARTDataBits.SelectedIndex;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
@@ -409,7 +408,7 @@ namespace WinAVR_Wizard
                         // The hex parse throws on values above 0xFF or on stray characters. The
                         // catch then shows the error and returns focus, and the labels keep their
                         // previous text.
-                        PORTA = Convert.ToByte(inputboxPORTA.Text, (int)16);
+                        PORTA = Convert.ToByte(inputboxPORTA.Text, 16);
                         // Each pin label combines the two registers. A clear PORT bit reads
                         // Pulldown for an input or LOW for an output. A set PORT bit reads Pullup
                         // for an input or HIGH for an output. For example, with PORTA=0x01 and
@@ -464,7 +463,7 @@ namespace WinAVR_Wizard
                 {
                     try
                     {
-                        DDRA = Convert.ToByte(inputboxDDRA.Text, (int)16);
+                        DDRA = Convert.ToByte(inputboxDDRA.Text, 16);
 
                         // Changing DDR refreshes both the direction and the value labels, because
                         // the value text depends on direction. Changing PORT refreshes only the
@@ -541,7 +540,7 @@ namespace WinAVR_Wizard
                 {
                     try
                     {
-                        DDRB = Convert.ToByte(inputboxDDRB.Text, (int)16);
+                        DDRB = Convert.ToByte(inputboxDDRB.Text, 16);
 
                         B0IO.Text = (((DDRB & (1 << 0)) == 0x00) ? "Input" : "Output");
                         B1IO.Text = (((DDRB & (1 << 1)) == 0x00) ? "Input" : "Output");
