@@ -468,7 +468,7 @@ namespace WinAVR_Wizard
             this.io.Text = "I/O Ports";
             this.buttonExit.Location = new System.Drawing.Point(657, 486);
             this.buttonExit.Text = "Exit";
-            this.buttonExit.Click += new System.EventHandler(this.button1_Click);
+            this.buttonExit.Click += new System.EventHandler(this.buttonExit_Click);
             this.comboboxDeviceName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboboxDeviceName.Items.AddRange(new object[] {
             "ATmega8",

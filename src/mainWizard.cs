@@ -70,7 +70,7 @@ namespace WinAVR_Wizard
         private void mainWizard_FormClosed(object sender, FormClosedEventArgs e)
         { Application.Exit(); }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonExit_Click(object sender, EventArgs e)
         { Close(); }
 
         private void buttonAbout_Click(object sender, EventArgs e)
@@ -125,7 +125,7 @@ namespace WinAVR_Wizard
                 // once as the base name of every generated file. The trailing backslash lets file
                 // names be appended directly.
                 folderPath = folderBrowserDialog1.SelectedPath + "\\" + textboxProjectName.Text + "\\";
-                DirectoryInfo d = Directory.CreateDirectory(folderPath);
+                Directory.CreateDirectory(folderPath);
 
                 //Check if project exists
                 if (System.IO.File.Exists(folderPath + textboxProjectName.Text + (radiobuttonProjectIDE4.Checked ? ".aps" : ".avrsln")))
@@ -164,7 +164,7 @@ namespace WinAVR_Wizard
 
                         /*  Generate a Project Subfolder with path  /SolutionName/ProjectName/  */
                         folderPath = folderPath + textboxProjectName.Text + "\\";
-                        DirectoryInfo d2 = Directory.CreateDirectory(folderPath);
+                        Directory.CreateDirectory(folderPath);
 
                         /*  Generate .avrgccproj file inside the Project  */
                         outputFile = System.IO.File.Create(folderPath + textboxProjectName.Text + ".avrgccproj");
@@ -177,8 +177,8 @@ namespace WinAVR_Wizard
 
                     /*  Generate the project's main source file "ProjectName.c"  */
                     outputFile = System.IO.File.Create(folderPath + textboxProjectName.Text + ".c");
-                    String oututProjectFile = GenerateProjectC();
-                    outputFile.Write(new UTF8Encoding(true).GetBytes(oututProjectFile), 0, Encoding.UTF8.GetByteCount(oututProjectFile));
+                    String outputProjectC = GenerateProjectC();
+                    outputFile.Write(new UTF8Encoding(true).GetBytes(outputProjectC), 0, Encoding.UTF8.GetByteCount(outputProjectC));
                     outputFile.Close();
                     outputFile = System.IO.File.Create(folderPath + "includes.h");
                     String outputIncludesH = GenerateIncludesH();
@@ -238,8 +238,8 @@ namespace WinAVR_Wizard
                     // could not be opened is already written.
                     if (!(exception is System.ComponentModel.Win32Exception))
                         outputFile = null;
-                    errorAccessDenied accessErrorDenied = new errorAccessDenied();
-                    accessErrorDenied.ShowDialog();
+                    errorAccessDenied errorAccess = new errorAccessDenied();
+                    errorAccess.ShowDialog();
                 }
             }
         }
