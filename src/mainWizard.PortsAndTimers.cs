@@ -206,7 +206,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a box left holding only "0x" when focus leaves it.
+        /// Rejects a box left holding only "0x" or nothing when focus leaves it.
         /// </summary>
         void inputboxDDRC_Leave(System.Object sender, System.EventArgs e)
         {
@@ -217,7 +217,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a PORTC box left holding only "0x" when focus leaves it.
+        /// Rejects a PORTC box left holding only "0x" or nothing when focus leaves it.
         /// </summary>
         void inputboxPORTC_Leave(System.Object sender, System.EventArgs e)
         {
@@ -336,7 +336,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a DDRD box left holding only "0x".
+        /// Rejects a DDRD box left holding only "0x" or nothing.
         /// </summary>
         void inputboxDDRD_Leave(System.Object sender, System.EventArgs e)
         {
@@ -347,7 +347,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a PORTD box left holding only "0x".
+        /// Rejects a PORTD box left holding only "0x" or nothing.
         /// </summary>
         void inputboxPORTD_Leave(System.Object sender, System.EventArgs e)
         {
@@ -409,7 +409,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a field left holding only the "0x" prefix.
+        /// Rejects a field left holding only the "0x" prefix or nothing.
         /// </summary>
         void textboxTimer0Timer_Leave(System.Object sender, System.EventArgs e)
         {
@@ -444,7 +444,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects an OCR0 field left holding only "0x".
+        /// Rejects an OCR0 field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer0OCR_Leave(System.Object sender, System.EventArgs e)
         {
@@ -572,7 +572,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects an OCR1B field left holding only "0x".
+        /// Rejects an OCR1B field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer1OCR1B_Leave(System.Object sender, System.EventArgs e)
         {
@@ -583,7 +583,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects an OCR1A field left holding only "0x".
+        /// Rejects an OCR1A field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer1OCR1A_Leave(System.Object sender, System.EventArgs e)
         {
@@ -594,7 +594,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects an ICR1 field left holding only "0x".
+        /// Rejects an ICR1 field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer1ICR1_Leave(System.Object sender, System.EventArgs e)
         {
@@ -605,7 +605,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a TCNT1 field left holding only "0x".
+        /// Rejects a TCNT1 field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer1TimerValue_Leave(System.Object sender, System.EventArgs e)
         {
@@ -663,7 +663,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects a TCNT2 field left holding only "0x".
+        /// Rejects a TCNT2 field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer2TimerValue_Leave(System.Object sender, System.EventArgs e)
         {
@@ -698,7 +698,7 @@ namespace WinAVR_Wizard
             }
         }
         /// <summary>
-        /// Rejects an OCR2 field left holding only "0x".
+        /// Rejects an OCR2 field left holding only "0x" or nothing.
         /// </summary>
         void textboxTimer2OCR2_Leave(System.Object sender, System.EventArgs e)
         {
