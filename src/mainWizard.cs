@@ -256,11 +256,11 @@ namespace WinAVR_Wizard
 
         private void ExportResource(String ResourceName, String OutputName, String outputProjectFilePath)
         {
-            Assembly avr = Assembly.GetExecutingAssembly();
+            Assembly assembly = Assembly.GetExecutingAssembly();
             // Resource names are namespace-qualified, for example "lcdh" becomes
             // "WinAVR_Wizard.lcdh.txt". A name with no matching embedded resource gives a null
             // stream.
-            Stream resource = avr.GetManifestResourceStream("WinAVR_Wizard." + ResourceName + ".txt");
+            Stream resource = assembly.GetManifestResourceStream("WinAVR_Wizard." + ResourceName + ".txt");
             StreamReader reader = new StreamReader(resource);
             // Each exported driver file starts with the same generated header as the wizard's own
             // files, followed by the embedded text unchanged.
